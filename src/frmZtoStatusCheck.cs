@@ -52,7 +52,7 @@ namespace GetExpressStatus
             HttpHelper http = new HttpHelper();
             HttpItem item = new HttpItem()
             {
-                URL = "https://hdgateway.zto.com/WayBill_GetDetail",//URL
+                URL = Environment.GetEnvironmentVariable("WAYBILL_GATEWAY_URL") ?? "https://hdgateway.zto.com/WayBill_GetDetail",//URL
 
                 Method = "post",
 

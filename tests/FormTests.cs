@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -59,7 +61,8 @@ namespace GetExpressStatus.Tests
         }
 
         // Answers each dialog that opens while action runs: the file name box gets path, then the
-        // dialog's accept button is pressed. Returns the dialogs' texts, in the order they opened.
+        // dialog's accept button is pressed. Returns the strings each dialog holds (a message box's text
+        // among them), in the order the dialogs opened.
         static List<string> AnswerDialogs(string path, Action action)
         {
             List<string> seen = new List<string>();
@@ -147,6 +150,32 @@ namespace GetExpressStatus.Tests
                 }, File.ReadAllLines(path));
                 Assert.Equal(2, dialogs.Count);
                 Assert.Contains("数据导出成功", dialogs[1]);
+            }
+        }
+
+        [Fact]
+        public void Query_FillsEachRowFromTheGatewaysNewestTrace()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            new Thread(() => Assembly.Load("Gateway").EntryPoint.Invoke(null, new object[] { new[] { port.ToString() } })) { IsBackground = true }.Start();
+            for (int tries = 0; ; tries++)
+                try { new TcpClient("127.0.0.1", port).Close(); break; }
+                catch (SocketException) when (tries < 50) { Thread.Sleep(100); }
+            Environment.SetEnvironmentVariable("WAYBILL_GATEWAY_URL", "http://127.0.0.1:" + port + "/WayBill_GetDetail");
+            using (Form form = ShownForm())
+            {
+                AddRows(form, "75100000000001", "75100000000003", "99999999999999");
+                Click(form, "btnQuery");
+                DataGridViewRow signed = Get<DataGridView>(form, "gridExpress").Rows[0];
+                Assert.Equal(new[] { "75100000000001", "签收", "张三", "北京朝阳区", "2026-12-03 15:20:00", "赵刚", "13800000003", "快件已签收，签收人：张三" },
+                    signed.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()));
+                Assert.Equal("快件已签收，签收人：张三", signed.Cells[7].ToolTipText);
+                Assert.Equal("代收", Column(form, 1)[1]);
+                Assert.Equal(new[] { "99999999999999", "", "", "", "", "", "", "" },
+                    Get<DataGridView>(form, "gridExpress").Rows[2].Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()));
             }
         }
 
