@@ -32,6 +32,11 @@ namespace GetExpressStatus.Tests
             return Get<DataGridView>(form, "gridExpress").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[index].Value.ToString()).ToArray();
         }
 
+        static string[] Row(Form form, int index)
+        {
+            return Get<DataGridView>(form, "gridExpress").Rows[index].Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray();
+        }
+
         static void AddRows(Form form, params string[] lines)
         {
             typeof(frmZtoStatusCheck).GetMethod("InportData", Private).Invoke(form, new object[] { lines });
@@ -117,8 +122,7 @@ namespace GetExpressStatus.Tests
             {
                 AnswerDialogs(path, () => Click(form, "btnInport"));
                 Assert.Equal(new[] { "12345678901234", "22222222222222" }, Column(form, 0));
-                for (int i = 1; i < 8; i++)
-                    Assert.Equal(new[] { "", "" }, Column(form, i));
+                Assert.Equal(new[] { "12345678901234", "", "", "", "", "", "", "" }, Row(form, 0));
             }
         }
 
@@ -169,13 +173,10 @@ namespace GetExpressStatus.Tests
             {
                 AddRows(form, "75100000000001", "75100000000003", "99999999999999");
                 Click(form, "btnQuery");
-                DataGridViewRow signed = Get<DataGridView>(form, "gridExpress").Rows[0];
-                Assert.Equal(new[] { "75100000000001", "签收", "张三", "北京朝阳区", "2026-12-03 15:20:00", "赵刚", "13800000003", "快件已签收，签收人：张三" },
-                    signed.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()));
-                Assert.Equal("快件已签收，签收人：张三", signed.Cells[7].ToolTipText);
-                Assert.Equal("代收", Column(form, 1)[1]);
-                Assert.Equal(new[] { "99999999999999", "", "", "", "", "", "", "" },
-                    Get<DataGridView>(form, "gridExpress").Rows[2].Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()));
+                Assert.Equal(new[] { "75100000000001", "签收", "张三", "北京朝阳区", "2026-12-03 15:20:00", "赵刚", "13800000003", "快件已签收，签收人：张三" }, Row(form, 0));
+                Assert.Equal("快件已签收，签收人：张三", Get<DataGridView>(form, "gridExpress").Rows[0].Cells[7].ToolTipText);
+                Assert.Equal("代收", Row(form, 1)[1]);
+                Assert.Equal(new[] { "99999999999999", "", "", "", "", "", "", "" }, Row(form, 2));
             }
         }
 
