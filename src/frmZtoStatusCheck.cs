@@ -18,7 +18,10 @@ namespace GetExpressStatus
         private void btnQuery_Click(object sender, EventArgs e)
         {
 
-            // Cell indices 0 to 7 follow the column order set in the designer.
+            // Cell indices 0 to 7 follow the column order set in the designer. The buttons that
+            // change the rows or start this loop again stay off while DoEvents runs inside it;
+            // the focus then goes back to 查询, where Ctrl+V imports.
+            btnQuery.Enabled = btnInport.Enabled = btnClear.Enabled = false;
             foreach (DataGridViewRow dgr in gridExpress.Rows)
             {
                 // Requests run one after another on the UI thread, and this keeps the window
@@ -39,6 +42,8 @@ namespace GetExpressStatus
                 // Match.Value is never null, so this ToString cannot throw.
                 dgr.Cells[7].ToolTipText = dgr.Cells[7].Value.ToString();
             }
+            btnQuery.Enabled = btnInport.Enabled = btnClear.Enabled = true;
+            btnQuery.Focus();
         }
 
         #region 获取应该状态
@@ -128,7 +133,7 @@ namespace GetExpressStatus
                         dgvr.Cells[3].Value.ToString(), dgvr.Cells[4].Value.ToString(), dgvr.Cells[5].Value.ToString(),
                         dgvr.Cells[6].Value.ToString(), dgvr.Cells[7].Value.ToString() );
                 }
-                StreamWriter sw = new StreamWriter(sfd.FileName);
+                StreamWriter sw = new StreamWriter(sfd.FileName, false, Encoding.UTF8);
                 sw.Write(sb.ToString());
                 sw.Close();
                 MessageBox.Show("数据导出成功");
@@ -144,7 +149,7 @@ namespace GetExpressStatus
 
         private void frmZtoStatusCheck_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyData == (Keys.V | Keys.Control))
+            if (e.KeyData == (Keys.V | Keys.Control) && btnInport.Enabled)
             {
                 try
                 {

@@ -152,6 +152,8 @@ namespace GetExpressStatus.Tests
                     "\"快递单号\",\"当前状态\",\"签收人\",\"所在站点\",\"最后操作时间\",\"操作员\",\"联系电话\",\"最新状态详情\"",
                     "\"'12345678901234\",\"\",\"\",\"\",\"\",\"\",\"\",\"已签收\""
                 }, File.ReadAllLines(path));
+                // A byte-order mark lets a spreadsheet read the Chinese text as UTF-8.
+                Assert.Equal(new byte[] { 0xEF, 0xBB, 0xBF }, File.ReadAllBytes(path).Take(3));
                 Assert.Equal(2, dialogs.Count);
                 Assert.Contains("数据导出成功", dialogs[1]);
             }
