@@ -29,11 +29,10 @@ namespace GetExpressStatus
                 Application.DoEvents();
                 string html = GetExpressInfo(dgr.Cells[0].Value.ToString());
                 string status = Regex.Match(html, "(?<=\"prescriptionStatus\":)\\d+").Value;
-                string signs = Regex.Match(html, "(?<=\"signMan\":\")[^\"]+").Value;
                 // Status code 4 shows a fixed label instead of the scan type. Every field below
                 // takes the first match in the response, or an empty string if it is absent.
                 dgr.Cells[1].Value = status != "4" ? Regex.Match(html, "(?<=\"scanType\":\")[^\"]+").Value : "代收";
-                dgr.Cells[2].Value = signs;
+                dgr.Cells[2].Value = Regex.Match(html, "(?<=\"signMan\":\")[^\"]+").Value;
                 dgr.Cells[3].Value = Regex.Match(html, "(?<=\"name\":\")[^\"]+").Value;//站点
                 dgr.Cells[4].Value = Regex.Match(html, "(?<=\"scanDate\":\")[^\"]+").Value;//操作时间
                 dgr.Cells[5].Value = Regex.Match(html, "(?<=\"operateUser\":\")[^\"]+").Value;//操作员
